@@ -41,9 +41,9 @@ namespace CalvaTec
             {
                 switch (MyLastResult)
                 {
-                    case Result.WIN:
+                    case Result.Win:
                         return MyLast;
-                    case Result.LOSE:
+                    case Result.Lost:
                         return MyLast.Weaker;
                     default:
                         return MyLast.Stronger;
@@ -108,7 +108,7 @@ namespace CalvaTec
         {
             // This counts draws of the round just finished, so it must run before base.Think.
             // maxSameCount never falls, so the switch below stays on once made.
-            if (MyLastResult == Result.SAME)
+            if (MyLastResult == Result.Same)
             {
                 sameCount++;
                 if (sameCount > maxSameCount)
@@ -200,9 +200,9 @@ namespace CalvaTec
             {
                 switch (MyLastResult)
                 {
-                    case Result.WIN:
+                    case Result.Win:
                         return MyLast;
-                    case Result.LOSE:
+                    case Result.Lost:
                         return MyLast.Weaker;
                     default:
                         return MyLast.Stronger;

@@ -5,6 +5,8 @@ namespace LanroLix
 {
     public partial class DorreTec : Player
     {
+        private Result MyLastResult2;
+
         protected override Hand Think()
         {
             // While RivalLast is still Zero the first round has not been played, so the opener is
@@ -17,33 +19,33 @@ namespace LanroLix
             {
                 switch (this.MyLastResult2)
                 {
-                    case Result.Tie:
+                    case Result.Same:
                         {
-                            if (base.MyLastResult == Result.Winner)
+                            if (base.MyLastResult == Result.Win)
                             {
                                 return base.MyLast;
                             }
                             return base.MyLast.Stronger;
                         }
-                    case Result.Winner:
+                    case Result.Win:
                         {
-                            if (base.MyLastResult == Result.Winner)
+                            if (base.MyLastResult == Result.Win)
                             {
                                 return base.MyLast.Stronger;
                             }
                             return base.MyLast.Weaker;
                         }
-                    case Result.Loser:
+                    case Result.Lost:
                         {
-                            if (base.MyLastResult == Result.Winner)
+                            if (base.MyLastResult == Result.Win)
                             {
                                 return base.MyLast;
                             }
                             return base.MyLast.Weaker;
                         }
-                    case Result.Zero:
+                    case Result.None:
                         {
-                            if (base.MyLastResult == Result.Loser)
+                            if (base.MyLastResult == Result.Lost)
                             {
                                 return base.MyLast.Weaker;
                             }
@@ -68,9 +70,9 @@ namespace LanroLix
 
         public DorreTec()
         {
-            // Seeding Tie makes the first decision after the opener follow the Tie branch: keep
+            // Seeding Same makes the first decision after the opener follow the Same branch: keep
             // the last hand after a win, otherwise move to the stronger one.
-            MyLastResult2 = Result.Tie;
+            MyLastResult2 = Result.Same;
         }
     }
 }
