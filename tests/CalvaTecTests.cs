@@ -37,6 +37,18 @@ namespace RowShamBow.Tests
         }
 
         [Fact]
+        public void BillyAndBillyKillerKeepAfterAWinAndStepWeakerAfterALoss()
+        {
+            foreach (Player player in new Player[] { new Billy(), new BillyKiller() })
+                ProgramTests.Capture(() =>
+                {
+                    Assert.Equal(Hand.石头, player.GetNext(Hand.Zero));
+                    Assert.Equal(Hand.石头, player.GetNext(Hand.剪刀));
+                    Assert.Equal(Hand.剪刀, player.GetNext(Hand.布));
+                });
+        }
+
+        [Fact]
         public void BillyKillerWritesEachRound()
         {
             BillyKiller killer = new BillyKiller();
